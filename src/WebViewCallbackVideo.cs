@@ -1,0 +1,20 @@
+using Kogarasi.WebView;   
+using UnityEngine;
+
+class WebViewCallbackVideo : IWebViewCallback
+{
+	public void onLoadStart(string url)
+	{
+		Debug.Log("call onLoadStart : "+url);
+	}
+	
+	public void onLoadFinish(string url)
+	{
+		Debug.Log("call onLoadFinish : "+url);
+	}
+	
+	public void onLoadFail(string url)
+	{
+		Debug.Log("call onLoadFail : "+url);
+	}
+}
