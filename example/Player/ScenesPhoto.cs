@@ -1,0 +1,7 @@
+namespace VideoAppPlayer
+{
+	static partial class Scenes
+	{
+		static void RegisterPhoto() { }
+	}
+}
