@@ -144,13 +144,11 @@ public class CreateVideo2Appraise : MonoBehaviour {
             
             _LabContent.text = d.reviewer + "\n\n" + d.notice;
 
-            // A review with no pictures leaves _GridPic as the previous review's grid, or null on
-            // the first, and the lines after the loop use it.
+            _GridPic = GameObject.Find("Camera/Video2/Movie/Appraise/Grid/" + obj.name + "/Scroll View(pic)/Grid").GetComponent<UIGrid>();
             foreach (JsonData2 d2 in d.pictalk)
             {
                 GameObject objpic = Instantiate(Resources.Load("VideoTriviaPic")) as GameObject;
                 objpic.name = j + string.Empty;
-                _GridPic = GameObject.Find("Camera/Video2/Movie/Appraise/Grid/" + obj.name + "/Scroll View(pic)/Grid").GetComponent<UIGrid>();
                 objpic.transform.parent = _GridPic.transform;
 
                 _webimage = GameObject.Find("Camera/Video2/Movie/Appraise/Grid/" + obj.name + "/Scroll View(pic)/Grid/" + objpic.name).GetComponent<WebImage>();

@@ -209,8 +209,7 @@ public class CreateVideo2Info : MonoBehaviour {
             if (d.writer != string.Empty)  _Lab1.text += "编剧:" + d.writer + "\n"; 
             if (d.host != string.Empty) _Lab1.text += "主持人:" + d.host + "\n"; 
             _Lab1.text += strmainactor + d.mainactor + "\n";      
-            // No newline here, so a following producer line runs on the same line.
-            if (d.publish != string.Empty)  _Lab1.text += "出品公司:" + d.publish; 
+            if (d.publish != string.Empty)  _Lab1.text += "出品公司:" + d.publish + "\n"; 
             if (d.producer != string.Empty)  _Lab1.text += "制作公司:" + d.producer + "\n"; 
             if (d.sponsor != string.Empty) _Lab1.text += "冠名:" + d.sponsor;
         }

@@ -179,7 +179,7 @@ public class CreateVideoList : MonoBehaviour {
             if (d.writer != string.Empty) _LabTitle.text += "编剧:" + d.writer + "\n";
             if (d.host != string.Empty) _LabTitle.text += "主持人:" + d.host + "\n";
             _LabTitle.text += strmainactor + d.mainactor + "\n";
-            if (d.publish != string.Empty) _LabTitle.text += "出品公司:" + d.publish;
+            if (d.publish != string.Empty) _LabTitle.text += "出品公司:" + d.publish + "\n";
             if (d.producer != string.Empty) _LabTitle.text += "制作公司:" + d.producer + "\n";
             if (d.sponsor != string.Empty) _LabTitle.text += "冠名:" + d.sponsor;
      

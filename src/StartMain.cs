@@ -116,6 +116,7 @@ public class StartMain : MonoBehaviour
 		// after one second.
 		if(rm == "999")
 		{
+			isNeedUpdate = true;
 			ShowMessageBox(msg);
 		}else{
 			StartCoroutine(waitTime());

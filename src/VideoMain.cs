@@ -383,7 +383,7 @@ public class VideoMain : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Unlike TriviaNull, this does not deactivate the Appraise panel itself.
+	/// Returns to the Info tab and restores the tab sprites for the current kind.
 	/// </summary>
 	void AppraiseNull(){
 		if (strVideoKind == "1" || strVideoKind == "3") {
@@ -400,6 +400,7 @@ public class VideoMain : MonoBehaviour {
 			_UIBtnVideo2UnitAppraise.normalSprite = "uni_comm";
 		}
 		
+		_ObjVideo2Appraise.SetActive(false);
 		_ObjVideo2Info.SetActive(true);
 	}
 	
