@@ -202,8 +202,11 @@ namespace UnityEngine
 				{
 					if (m.Name != method) continue;
 					ParameterInfo[] ps = m.GetParameters();
-					if (ps.Length == args.Length) { m.Invoke(this, args); return true; }
-					if (ps.Length == 0) { m.Invoke(this, null); return true; }
+					if (ps.Length != args.Length && ps.Length != 0) continue;
+					// As in Unity, a script's exception is logged and the frame goes on.
+					try { m.Invoke(this, ps.Length == 0 ? null : args); }
+					catch (TargetInvocationException e) { Player.Write(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+					return true;
 				}
 			}
 			return false;

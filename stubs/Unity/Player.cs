@@ -160,7 +160,10 @@ namespace UnityEngine
 
 		static void Step(Coroutine r)
 		{
-			if (!r.routine.MoveNext()) { routines.Remove(r); return; }
+			bool more;
+			try { more = r.routine.MoveNext(); }
+			catch (Exception e) { Write(e.GetType().Name + ": " + e.Message); more = false; }
+			if (!more) { routines.Remove(r); return; }
 			r.wait = r.routine.Current;
 			r.frame = frame;
 			r.since = time;
