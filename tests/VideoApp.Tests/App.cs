@@ -27,10 +27,13 @@ namespace VideoApp.Tests
 			VideoAppPlayer.Scenes.Register();
 		}
 
+		/// <summary>Each test starts the app as a user does: the version check, then Home.</summary>
 		protected App()
 		{
 			Player.Reset();
 			Application.persistentDataPath = Directory.CreateTempSubdirectory("videoapp").FullName;
+			Player.Load("Start");
+			Player.Wait(1.1f);
 		}
 
 		protected static void StartService(string url) { api = VideoApi.ApiServer.Start(url); }
@@ -38,6 +41,24 @@ namespace VideoApp.Tests
 		protected static void StopService() { api.StopAsync().GetAwaiter().GetResult(); }
 
 		protected static string Address { get { return address; } }
+
+		static int members;
+
+		/// <summary>Signs a new member up and logs in on Home, as a user does; returns the phone.</summary>
+		protected static string LogIn()
+		{
+			string phone = "member" + ++members;
+			foreach (string input in new[] { "Phone", "Password", "SecondPwd" }) Player.Type("SignUp/" + input, phone);
+			Player.Type("SignUp/Name", "Li");
+			Player.Click("SignUp/BtnSign");
+			Player.Click("Activate/BtnGoLogin");
+			Player.Type("Login/Phone", phone);
+			Player.Type("Login/Password", phone);
+			Player.Click("Login/BtnLogin");
+			Player.Click("MessageBox/BtnOk");
+			Assert.True(PlayerPrefs.GetString("mid") != "", string.Join("\n", Player.log) + Player.Show());
+			return phone;
+		}
 
 		protected static string Screen { get { return Player.Show(); } }
 

@@ -8,6 +8,7 @@ namespace VideoApp.Tests
 		[Fact]
 		public void UpToDateAppOpensHomeAfterOneSecond()
 		{
+			Player.Reset();
 			Player.Load("Start");
 			Player.Wait(0.5f);
 			Assert.Equal("Start", Player.scene);
