@@ -78,6 +78,16 @@ namespace VideoAppPlayer
 			return box;
 		}
 
+		/// <summary>The scene's input gate at "UI Root/Camera", with a loading cover and a message box at the path given.</summary>
+		public static UICamera Overlay(string at, out GameObject loading, out GameObject box, out UILabel message, EventDelegate.Callback ok)
+		{
+			loading = Sprite(at + "/Loading", "loading").gameObject;
+			box = MessageBox(at + "/MessageBox");
+			message = Label(at + "/MessageBox/Label");
+			Button(at + "/MessageBox/BtnOk", "btn_ok", ok);
+			return Camera("UI Root/Camera");
+		}
+
 		public static GameObject Off(string path)
 		{
 			GameObject go = Go(path);

@@ -21,22 +21,12 @@ namespace VideoAppPlayer
 			return Build.Go(path);
 		}
 
-		/// <summary>The input gate with its loading cover and message box.</summary>
-		static UICamera Overlay(out GameObject loading, out GameObject box, out UILabel message, EventDelegate.Callback ok)
-		{
-			loading = Build.Sprite("UI Root/Camera/Loading", "loading").gameObject;
-			box = Build.MessageBox("UI Root/Camera/MessageBox");
-			message = Build.Label("UI Root/Camera/MessageBox/Label");
-			Build.Button("UI Root/Camera/MessageBox/BtnOk", "btn_ok", ok);
-			return Build.Camera("UI Root/Camera");
-		}
-
 		// The video and artist grids share one scroll view; the tabs show one of them.
 		static void BuildFavorite()
 		{
 			const string view = "UI Root/Camera/MyFavorite/Scroll View";
 			FavoriteMain main = Build.Add<FavoriteMain>("UI Root/FavoriteMain");
-			main._camera = Overlay(out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root/Camera", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 			Build.Button("UI Root/Camera/BtnBack", "btn_back", main.BtnBack);
 			main._UIBtnVideo = Build.Button("UI Root/Camera/Tabs/Video", "btn_videoP", main.BtnLoveKind);
 			main._UIBtnArtist = Build.Button("UI Root/Camera/Tabs/Artist", "btn_artis", main.BtnLoveKind);
@@ -60,7 +50,7 @@ namespace VideoAppPlayer
 			const string list = "UI Root/Camera/Gvideo", post = "UI Root/Camera/Post", info = "UI Root/Camera/Info";
 			GvideoMain main = Build.Add<GvideoMain>("UI Root/GvideoMain");
 			GvideoPost poster = Build.Add<GvideoPost>("UI Root/GvideoMain");
-			main._camera = Overlay(out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root/Camera", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 			main._GvideoPost = poster;
 			poster._GvideoMain = main;
 			Build.Button("UI Root/Camera/BtnBack", "btn_back", main.BtnGVideoBack);
@@ -95,7 +85,7 @@ namespace VideoAppPlayer
 			const string list = "UI Root/Camera/Video", v2 = "UI Root/Camera/Video2", page = v2 + "/Movie";
 			const string trivia = page + "/Trivia", appraise = page + "/Appraise", local = appraise + "/AppraiseGridLocal";
 			VideoMain main = Build.Add<VideoMain>("UI Root/VideoMain");
-			main._camera = Overlay(out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root/Camera", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 			main.texture = Build.Blank("share");
 			main._FavoriteJoin = Build.Add<FavoriteJoin>("UI Root/VideoMain");
 			main._FavoriteJoin._VideoMain = main;
@@ -204,7 +194,7 @@ namespace VideoAppPlayer
 			const string menu = "UI Root/Camera/Menu", area = "UI Root/Camera/Material", lists = area + "/List";
 			RecordMain main = Build.Add<RecordMain>("UI Root/RecordMain");
 			Build.Add<WebViewBehavior>("UI Root/RecordMain");
-			main._camera = Overlay(out main._ObjLoadingBar, out main.MessageBox, out main.MessageBoxContent, main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root/Camera", out main._ObjLoadingBar, out main.MessageBox, out main.MessageBoxContent, main.BtnMessageOk);
 			Build.Button("UI Root/Camera/BtnBack", "btn_back", main.BtnBack);
 			main.LoginAlert = Build.Off("UI Root/Camera/LoginAlert");
 			Build.Sprite("UI Root/Camera/LoginAlert", "login_alert");

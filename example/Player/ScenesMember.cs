@@ -22,11 +22,7 @@ namespace VideoAppPlayer
 		static void BuildHome()
 		{
 			MainControl main = Build.Add<MainControl>("UI Root/MainControl");
-			main._camera = Build.Camera("UI Root/Camera");
-			main._ObjLoading = Build.Sprite("UI Root/Loading", "loading").gameObject;
-			main._ObjMessageBox = Build.MessageBox("UI Root/MessageBox");
-			main.LabMessage = Build.Label("UI Root/MessageBox/Label");
-			Build.Button("UI Root/MessageBox/BtnOk", "btn_ok", main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 
 			CreateHomeNews news = Build.Add<CreateHomeNews>("UI Root/NowNews/Scroll View/Grid");
 			Build.Add<UIGrid>("UI Root/NowNews/Scroll View/Grid");
@@ -81,11 +77,7 @@ namespace VideoAppPlayer
 		static void BuildMember()
 		{
 			MainControl_2 main = Build.Add<MainControl_2>("UI Root/MainControl");
-			main._camera = Build.Camera("UI Root/Camera");
-			main._ObjLoading = Build.Sprite("UI Root/Loading", "loading").gameObject;
-			main._ObjMessageBox = Build.MessageBox("UI Root/MessageBox");
-			main.LabMessage = Build.Label("UI Root/MessageBox/Label");
-			Build.Button("UI Root/MessageBox/BtnOk", "btn_ok", main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 
 			SetMemberInfo info = Build.Add<SetMemberInfo>("UI Root/Info");
 			info._MainControl_2 = main;
@@ -117,11 +109,7 @@ namespace VideoAppPlayer
 		static void BuildArtist()
 		{
 			ArtistMain main = Build.Add<ArtistMain>("UI Root/ArtistMain");
-			main._camera = Build.Camera("UI Root/Camera");
-			main._ObjLoading = Build.Sprite("UI Root/Loading", "loading").gameObject;
-			main._ObjMessageBox = Build.MessageBox("UI Root/MessageBox");
-			main.LabMessage = Build.Label("UI Root/MessageBox/Label");
-			Build.Button("UI Root/MessageBox/BtnOk", "btn_ok", main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 			Build.Button("UI Root/BtnBack", "btn_back", main.BtnBack);
 
 			main._UibtnChina = Build.Button("UI Root/Region/China", "kind_china1", main.BtnKind1);
@@ -146,11 +134,7 @@ namespace VideoAppPlayer
 		static void BuildArtist2()
 		{
 			ArtistMain2 main = Build.Add<ArtistMain2>("UI Root/ArtistMain2");
-			main._camera = Build.Camera("UI Root/Camera");
-			main._ObjLoading = Build.Sprite("UI Root/Loading", "loading").gameObject;
-			main._ObjMessageBox = Build.MessageBox("UI Root/MessageBox");
-			main.LabMessage = Build.Label("UI Root/MessageBox/Label");
-			Build.Button("UI Root/MessageBox/BtnOk", "btn_ok", main.BtnMessageOk);
+			main._camera = Build.Overlay("UI Root", out main._ObjLoading, out main._ObjMessageBox, out main.LabMessage, main.BtnMessageOk);
 			main._uibtnIntroduce = Build.Button("UI Root/Tabs/BtnIntroduce", "kind_introduce1", main.BtnKind);
 			main._uibtnNews = Build.Button("UI Root/Tabs/BtnNews", "kind_news2", main.BtnKind);
 			main._uibtnLove = Build.Button("UI Root/love", "btn_tvfav", main.JoinLove);
