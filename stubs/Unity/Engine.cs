@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name; }
-
 		public static Object Instantiate(Object original)
 		{
 			return ((Prefab)original).Build();

@@ -8,7 +8,7 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -57,13 +57,11 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
 	public struct Vector4
 	{
 		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 
 	public struct Rect
@@ -74,15 +72,13 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
-		public static Color black { get { return new Color { a = 1 }; } }
+		public static Color black { get { return new Color(); } }
 	}
 
 	public struct LayerMask
 	{
 		public int value;
 		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-		public static implicit operator int(LayerMask mask) { return mask.value; }
 	}
 
 	public enum TextureFormat { RGB24 }
@@ -207,7 +203,6 @@ namespace UnityEngine
 	public class WebCamTexture : Texture
 	{
 		public string deviceName;
-		public bool isPlaying;
 
 		public WebCamTexture(string deviceName, int width, int height, int fps)
 		{
@@ -219,8 +214,8 @@ namespace UnityEngine
 			get { return new[] { new WebCamDevice { name = "Back Camera" }, new WebCamDevice { name = "Front Camera", isFrontFacing = true } }; }
 		}
 
-		public void Play() { isPlaying = true; Player.Write("camera " + deviceName + " on"); }
-		public void Stop() { isPlaying = false; Player.Write("camera " + deviceName + " off"); }
+		public void Play() { Player.Write("camera " + deviceName + " on"); }
+		public void Stop() { Player.Write("camera " + deviceName + " off"); }
 	}
 
 	public static class GUI
