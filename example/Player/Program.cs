@@ -1,4 +1,5 @@
-// The host's part: starts at scene Start and reads typed commands, one a line:
+// The host's part: starts at scene Start on the platform named by the first argument (Android by
+// default, or IPhonePlayer) and reads typed commands, one a line:
 // load SCENE, click PATH, type PATH TEXT, drag PATH X1 X2, gui CAPTION, wait SECONDS, show, quit.
 using System;
 using System.Globalization;
@@ -9,8 +10,9 @@ namespace VideoAppPlayer
 {
 	static class Program
 	{
-		static void Main()
+		static void Main(string[] args)
 		{
+			if (args.Length > 0) Application.platform = Enum.Parse<RuntimePlatform>(args[0]);
 			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "videoapp-player");
 			Directory.CreateDirectory(Application.persistentDataPath);
 			Scenes.Register();
