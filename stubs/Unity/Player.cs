@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 
 namespace UnityEngine
 {
@@ -42,8 +41,8 @@ namespace UnityEngine
 		/// <summary>Clears the scene, the stored preferences, the log and the clock.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToList()) Kill(go);
-			objects.Clear(); routines.Clear(); invokes.Clear(); requests.Clear(); prefs.Clear(); doomed.Clear(); log.Clear();
+			ClearScene();
+			requests.Clear(); prefs.Clear(); log.Clear();
 			pendingScene = pendingGui = scene = null;
 			time = 0; frame = 0;
 			Application.platform = RuntimePlatform.Android;
@@ -125,15 +124,21 @@ namespace UnityEngine
 		{
 			string name = pendingScene;
 			pendingScene = null;
-			foreach (GameObject go in objects.ToList()) Kill(go);
-			objects.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear();
-			Holoville.HOTween.HOTween.Kill(null);
+			ClearScene();
 			scene = name;
 			if (!scenes.TryGetValue(name, out Action build)) { Write("no scene " + name); return; }
 			building++;
 			build();
 			building--;
 			foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) Sync(go);
+		}
+
+		/// <summary>Destroys every object with its coroutines, invokes and tweens.</summary>
+		static void ClearScene()
+		{
+			foreach (GameObject go in objects.ToList()) Kill(go);
+			objects.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear();
+			Holoville.HOTween.HOTween.Kill(null);
 		}
 
 		static void RunRoutines(bool endOfFrame)
@@ -180,7 +185,7 @@ namespace UnityEngine
 				foreach (Transform t in root.transform.SelfAndDescendants()) yield return t.gameObject;
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours() { return Hierarchy().SelectMany(go => go.components.OfType<MonoBehaviour>()); }
+		internal static IEnumerable<MonoBehaviour> Behaviours() { return Hierarchy().SelectMany(go => go.components.OfType<MonoBehaviour>()); }
 
 		/// <summary>Sends Awake, OnEnable and OnDisable to the behaviours whose active state changed.</summary>
 		internal static void Sync(GameObject root)

@@ -216,7 +216,7 @@ public static class iOSPlugins
 	{
 		clipboard = text;
 		Player.Write("copied " + text);
-		foreach (MonoBehaviour b in Player.Hierarchy().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())
+		foreach (MonoBehaviour b in Player.Behaviours().ToList())
 			if (b.live) b.Send("CopyCallBack", text);
 	}
 }
