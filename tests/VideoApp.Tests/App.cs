@@ -44,13 +44,21 @@ namespace VideoApp.Tests
 
 		static int members;
 
+		/// <summary>Fills Home's sign-up fields and presses sign up.</summary>
+		protected static void SignUp(string phone, string password, string second, string name)
+		{
+			Player.Type("SignUp/Phone", phone);
+			Player.Type("SignUp/Password", password);
+			Player.Type("SignUp/SecondPwd", second);
+			Player.Type("SignUp/Name", name);
+			Player.Click("SignUp/BtnSign");
+		}
+
 		/// <summary>Signs a new member up and logs in on Home, as a user does; returns the phone.</summary>
 		protected static string LogIn()
 		{
 			string phone = "member" + ++members;
-			foreach (string input in new[] { "Phone", "Password", "SecondPwd" }) Player.Type("SignUp/" + input, phone);
-			Player.Type("SignUp/Name", "Li");
-			Player.Click("SignUp/BtnSign");
+			SignUp(phone, phone, phone, "Li");
 			Player.Click("Activate/BtnGoLogin");
 			Player.Type("Login/Phone", phone);
 			Player.Type("Login/Password", phone);

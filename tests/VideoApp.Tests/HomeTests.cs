@@ -8,15 +8,6 @@ namespace VideoApp.Tests
 	{
 		static string NewPhone() { return "s1" + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-		static void SignUp(string phone, string password, string second, string name)
-		{
-			Player.Type("SignUp/Phone", phone);
-			Player.Type("SignUp/Password", password);
-			Player.Type("SignUp/SecondPwd", second);
-			Player.Type("SignUp/Name", name);
-			Player.Click("SignUp/BtnSign");
-		}
-
 		[Fact]
 		public void NewsCarouselAdvancesAndOpensAnItem()
 		{
