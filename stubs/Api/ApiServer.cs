@@ -16,8 +16,8 @@ public static class ApiServer
 
 	static readonly JsonSerializerOptions JsonOut = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
-	const string Page = "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>影酷</title></head>"
-		+ "<body><h1>影酷</h1><p>素材与活动页面（测试用）。</p></body></html>";
+	const string Page = "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>素材与活动</title></head>"
+		+ "<body><h1>素材与活动</h1><p>素材与活动页面（测试用）。</p></body></html>";
 
 	/// <summary>Builds the service with fresh state (data.json read anew, no members). args take
 	/// the usual host options, e.g. "--urls", "http://127.0.0.1:8090".</summary>

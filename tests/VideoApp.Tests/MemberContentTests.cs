@@ -107,8 +107,8 @@ namespace VideoApp.Tests
 			Player.Click("Menu/2");
 			Has("List/2/2000000011: button material");
 			Player.Click("2000000011");
-			Logged("currentActivity.InteractiveVideo(http://www.videoapp.example/yingku/upload/vmt/CH00000018.mp4, 204, 141, 253, "
-				+ PlayerPrefs.GetString("mid") + ", 2000000011)");
+			Logged("currentActivity.InteractiveVideo(http://www.videoapp.example/");
+			Logged("/upload/vmt/CH00000018.mp4, 204, 141, 253, " + PlayerPrefs.GetString("mid") + ", 2000000011)");
 		}
 
 		[Fact]

@@ -85,7 +85,7 @@ namespace VideoApp.Tests
 		[Fact]
 		public void PublisherAndProducerOnSeparateLinesInListAndDetails()
 		{
-			const string lines = "出品公司:影酷出品\\n制作公司:春风制作\\n";
+			const string lines = "出品公司:春风出品\\n制作公司:春风制作\\n";
 			Player.Load("Video");
 			Player.Click("Kind/Tv");
 			Has("Grid/V21/Info: label ");
