@@ -75,6 +75,7 @@ public class VideoMain : MonoBehaviour {
 			}else if (strVideoKind == "4") {
 				_ObjKindBarUnit.SetActive(true);
 			}
+			PlayerPrefs.SetString("subtype", strVideoKind);
 			_CreateVideo2Info.Create(strVideoKind, strVideoId);
 			PlayerPrefs.SetString("vid", string.Empty);
 			PlayerPrefs.SetString("type2", string.Empty);
@@ -240,6 +241,12 @@ public class VideoMain : MonoBehaviour {
 		_UIBtnVideo2Trivia.normalSprite = "Video2Kind22";
 		_UIBtnVideo2Appraise.normalSprite = "Video2Kind32";
 		_UIBtnVideo2Artists.normalSprite = "Video2Kind42";
+		_UIBtnVideo2TVInfo.normalSprite = "tv_introP";
+		_UIBtnVideo2TVTrivia.normalSprite = "tv_Sidelights";
+		_UIBtnVideo2TVAppraise.normalSprite = "tv_comm";
+		_UIBtnVideo2UnitInfo.normalSprite = "uni_introduceP";
+		_UIBtnVideo2UnitTrivia.normalSprite = "uni_slidelights";
+		_UIBtnVideo2UnitAppraise.normalSprite = "uni_comm";
 		
 		_ObjVideo2.SetActive(false);
 	}
@@ -291,6 +298,7 @@ public class VideoMain : MonoBehaviour {
 				break;
 			case "Artists":
 				UIButton.current.normalSprite = "Video2Kind41";
+				bol_loading = false;
 				break;
 			}
 			

@@ -48,7 +48,7 @@ public sealed class ApiState
 			"myedit.php" => MyEdit(F("mid"), F("mpic"), F("mnick"), F("msex")),
 			"square.php" => Square(F("type"), F("type2")),
 			"actor.php" => Actor(F("type"), F("aclass1"), F("aclass2"), F("mid"), F("amid"), F("selym")),
-			"favjoin.php" => FavJoin(F("type"), F("contentid"), F("mid")),
+			"favjoin.php" => FavJoin(F("type"), F("subtype"), F("contentid"), F("mid")),
 			"myfav.php" => MyFav(F("type"), F("mid")),
 			"dannounce.php" => F("type") == "1" ? Charity(F("page")) : new JsonArray(),
 			"gm.php" => F("type") == "1" ? Arr(fanPosts.Select(p => Pick(p, "gmid mid mnick time title contents content playbill"))) : new JsonArray(),
@@ -168,12 +168,12 @@ public sealed class ApiState
 	JsonObject ArtistRow(JsonObject a, string mid) =>
 		Pick(a, ArtistFields).With("playbillc", Pic("artist/" + S(a, "amid") + "c")).With("favorite", Fav(mid, "3:" + S(a, "amid")));
 
-	JsonNode FavJoin(string type, string contentid, string mid)
+	JsonNode FavJoin(string type, string subtype, string contentid, string mid)
 	{
 		var m = FindMember(mid);
 		bool exists = type switch
 		{
-			"1" => FindVideo(contentid) != null,
+			"1" => FindVideo(contentid) is { } v && S(v, "type2") == subtype, // a video comes with its kind; an artist with "0"
 			"3" => Items("artists").Any(a => S(a, "amid") == contentid),
 			_ => false,
 		};

@@ -12,7 +12,7 @@ public class EventDelegate
 
 	EventDelegate(Callback callback) { this.callback = callback; }
 
-	public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
+	public static void Add(List<EventDelegate> list, Callback callback) { if (!list.Exists(d => d.callback == callback)) list.Add(new EventDelegate(callback)); }
 
 	public static void Execute(List<EventDelegate> list)
 	{

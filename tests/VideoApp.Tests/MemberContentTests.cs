@@ -44,11 +44,15 @@ namespace VideoApp.Tests
 		public void FavouriteVideoOpensItsDetailsNotTheList()
 		{
 			LogInWithFavourites();
+			Player.Load("Video");
+			Player.Load("Favorite");
 			Player.Click("V21");
 			Assert.Equal("Video", Player.scene);
 			Has("Info/Title: label \"春风十里\"");
 			Has("KindBarTv/1: button tv_introP");
 			HasNot("Camera/Video/");
+			Player.Click("Info/love");
+			Has("MessageBox/Label: label \"取消成功\"");
 		}
 
 		[Fact]

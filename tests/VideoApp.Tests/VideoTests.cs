@@ -17,6 +17,9 @@ namespace VideoApp.Tests
 		{
 			Player.Load("Video");
 			Has("Grid/V11/Info: label \"江湖夜雨");
+			Player.Click("V11");
+			Player.Click("KindBarMovie/Artists");
+			Assert.True(Player.Click("Video2/BtnBack"));
 			Player.Click("Kind/Tv");
 			HasNot("Grid/V11");
 			Player.Click("V21");
@@ -28,6 +31,9 @@ namespace VideoApp.Tests
 			Player.Click("Video2/BtnBack");
 			HasNot("Video2/");
 			Has("Grid/V22/Info: label \"台北故事");
+			Player.Click("V22");
+			Has("KindBarTv/1: button tv_introP");
+			Has("KindBarTv/2: button tv_Sidelights\n");
 		}
 
 		[Fact]
@@ -43,9 +49,11 @@ namespace VideoApp.Tests
 		[Fact]
 		public void VideoPlaysSharesAndCopiesItsLink()
 		{
-			Open("Movie", "V11");
+			Open("Movie", "V12");
+			Player.Click("Video2/BtnBack");
+			Player.Click("V11");
 			Player.Click("Info/Play");
-			Logged("PlayMovieURL http://www.videoapp.example/media/V11.mp4");
+			Assert.Single(Player.log, line => line.Contains("PlayMovieURL http://www.videoapp.example/media/V11.mp4"));
 			Player.Click("KindBarMovie/Trivia");
 			Player.Click("Share/sina");
 			Logged("share to SINA: 江湖夜雨 http://www.videoapp.example/share/V11");
