@@ -185,6 +185,7 @@ public class TakePicMain : MonoBehaviour {
         FooterBar.SetActive(true);
         texture.mainTexture = null;
         OpenCam();
+        isFront = false;
     }
     public string PicName() {
         // Names resolve to the second, so two saves within one second share a path and the later

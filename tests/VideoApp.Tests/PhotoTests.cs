@@ -70,6 +70,8 @@ namespace VideoApp.Tests
 			Player.Click("SubmitBtns/BtnReShoot");
 			Has("Shot: texture none");
 			HasNot("BtnSave");
+			Player.Click("TitleBar/BtnTrans");
+			Assert.Equal("camera Front Camera on", Player.log.Last());
 			Player.Click("FooterBar/BtnShoot");
 			Player.Click("SubmitBtns/BtnSave");
 			Logged("saved to album Pic_");
