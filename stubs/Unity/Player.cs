@@ -66,6 +66,7 @@ namespace UnityEngine
 		{
 			Frame(); Frame();
 			for (int i = 0; i < 2000 && (pendingScene != null || routines.Any(r => r.wait is WWW)); i++) Frame();
+			Frame(); // as on a phone, the scenes' Update sees what the last answer set
 		}
 
 		/// <summary>Runs frames for the given game seconds, then until idle.</summary>
