@@ -51,16 +51,16 @@ public class FeedBackMain : MonoBehaviour {
 		yield return w;
 		if (w.error == null) {
 			FeedBack json = JsonFx.Json.JsonReader.Deserialize<FeedBack>(w.text);
-			if(json.rm == "1")
+			if(json.rm == "1") {
 				ShowMessageBox("发布成功");
-			else
+				LabPostTitle.value = string.Empty;
+				LabPostContent.value = string.Empty;
+			} else
 				ShowMessageBox("发布失败");
 		}else {
 			ShowMessageBox("网路不稳，请检查连线!");
 		}
 		
-		LabPostTitle.value = string.Empty;
-		LabPostContent.value = string.Empty;
 		LoadingBar.SetActive(false);
 	}
 	

@@ -34,6 +34,11 @@ public class GvideoPost : MonoBehaviour {
 	
 	}
 	
+	void OnDestroy () {
+		EtceteraAndroidManager.albumChooserSucceededEvent -= textureLoadedb;
+		EtceteraAndroidManager.photoChooserSucceededEvent -= textureLoadedb;
+	}
+	
 	public void Post(){
 		strAPIConnect = PlayerPrefs.GetString("APIConnect");
 		FileBytes = m_Texture.EncodeToPNG();
@@ -43,7 +48,7 @@ public class GvideoPost : MonoBehaviour {
 		form.AddField("mid", PlayerPrefs.GetString("mid"));
 		form.AddField("mtitle",_labTitle.value);
 		form.AddField("mcontent",_labContent.value);
-		form.AddBinaryData("mpic",FileBytes,FileName,"text/plain");
+		form.AddBinaryData("mpic",FileBytes,FileName,"image/png");
 		WWW w = new WWW(strAPIConnect+"gm_push.php",form);
 		StartCoroutine(Load(w));		
 	}
@@ -66,15 +71,15 @@ public class GvideoPost : MonoBehaviour {
 				_GvideoMain.BtnMessage("發佈成功");
 				_GvideoMain._ObjGVideo.SetActive(true);
 				_GvideoMain._ObjGVideoPost.SetActive(false);
+				Image.mainTexture = oriImage;
+				_labTitle.value = string.Empty;
+				_labContent.value = string.Empty;
+				imagePath = null;
 			}else if (item.rm == "10"){
 				_GvideoMain.BtnMessage("發佈失敗");
 			}else{	
 				_GvideoMain.BtnMessage("資料為空");
 			}
-			Image.mainTexture = oriImage;
-			_labTitle.value = string.Empty;
-			_labContent.value = string.Empty;
-			imagePath = null;
 		}
 		_GvideoMain.bol_loading = false;
 	}

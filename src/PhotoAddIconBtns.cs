@@ -83,7 +83,8 @@ public class PhotoAddIconBtns : MonoBehaviour
 	{
 		objName = gameObject.name;
 		
-		if (!isMove)
+		// Another tab may be sliding the bar, so a shown bar below 0 counts as moving too.
+		if (!isMove && (!Bar.activeSelf || Bar.transform.localPosition.y >= 0))
 		{
 		ChangeSpriteToClick( int.Parse (objName));
 		if (Bar.activeSelf)

@@ -28,8 +28,8 @@ public class PhotoAddIconSubmit : MonoBehaviour
 		GameObject[] allButtons = GameObject.FindGameObjectsWithTag("IconOption");
 		foreach (GameObject btn in allButtons)
 		{
-			// Brings every IconOption object back to full scale before the capture starts.
-			btn.transform.localScale = new Vector3(1, 1, -1);
+			// Shrinks every IconOption object, as PhotoOnClick does, so the capture leaves them out.
+			btn.transform.localScale = new Vector3(0.01f, 0.01f, -1);
 		}
 		
 		StartCoroutine(ScreenShot());

@@ -115,6 +115,7 @@ public class PhotoMain : MonoBehaviour {
 	{
 		_Obj2_2.SetActive(true);
 		_Obj2_1.SetActive(false);
+		bol_In1 = true;
 			
 		CloseMaterial2 ();
 

@@ -26,7 +26,7 @@ public class PhotoShareBtn : MonoBehaviour
 	private void Start () 
 	{
 		// Every capture writes PNG bytes to this one path, replacing the previous file.
-		path = Application.persistentDataPath + "test.JPG";
+		path = Application.persistentDataPath + "/test.JPG";
 		PlayerPrefs.SetString("PhotoSharePath", path);
 		
 		UIroot = GameObject.Find("UI Root (2D)").GetComponent<UIRoot>();

@@ -134,6 +134,7 @@ public class RecordMain : MonoBehaviour {
 	{
 		_Obj2_2.SetActive(true);
 		_Obj2_1.SetActive(false);
+		bol_In1 = true;
 		
 		CloseMaterial2 ();
 		

@@ -183,6 +183,7 @@ public class TakePicMain : MonoBehaviour {
         SubmitBtns.SetActive(false);
         TitleBar.SetActive(true);
         FooterBar.SetActive(true);
+        Object.Destroy(texture.mainTexture);
         texture.mainTexture = null;
         OpenCam();
         isFront = false;

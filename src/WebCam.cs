@@ -28,4 +28,10 @@ public class WebCam : MonoBehaviour
 		
 	}
 	
+	//關閉畫面時停止webcam
+	void OnDestroy () 
+	{
+		_webcam.Stop();
+	}
+	
 }

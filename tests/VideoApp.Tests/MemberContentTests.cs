@@ -82,11 +82,17 @@ namespace VideoApp.Tests
 			Player.Click("BtnPhoto");
 			Has("Post/Image: texture mine 8x8");
 			Player.Wait(1);
-			Player.Type("Post/Title", title);
 			Player.Type("Post/Content", "my take");
+			Player.Click("BtnPost");
+			Has("MessageBox/Label: label \"資料為空\"");
+			Has("Post/Content: input \"my take\"");
+			Has("Post/Image: texture mine 8x8");
+			Player.Click("MessageBox/BtnOk");
+			Player.Type("Post/Title", title);
 			Player.Click("BtnPost");
 			Has("MessageBox/Label: label \"發佈成功\"");
 			Player.Load("Gvideo");
+			Assert.Single(EtceteraAndroidManager.albumChooserSucceededEvent.GetInvocationList());
 			Assert.Matches(new Regex("Grid/(G\\d+)/Bg: texture \\1\\.png 8x8\\r?\\n.*Grid/\\1/Title: label \"" + title + "\""), Screen);
 		}
 

@@ -15,7 +15,7 @@ namespace VideoApp.Tests
 			Assert.Equal(Png, File.ReadAllBytes(path).Take(4));
 		}
 
-		static string SharePath { get { return Application.persistentDataPath + "test.JPG"; } }
+		static string SharePath { get { return Path.Combine(Application.persistentDataPath, "test.JPG"); } }
 
 		[Fact]
 		public void PhotoCategoryShowsItsMaterialsThatOpenTheCamera()
@@ -93,8 +93,10 @@ namespace VideoApp.Tests
 			Player.Click("UIPanel_2/Grid/3");
 			Has("Anchor_Center/Panel/Icon0/1.IconPhoto: sprite 星星_3");
 			Player.Click("Anchor_Center/Background");
-			Assert.Equal(0.01f, GameObject.Find("Icon0/Delete").transform.localScale.x);
+			GameObject delete = GameObject.Find("Icon0/Delete");
+			Assert.Equal(0.01f, delete.transform.localScale.x);
 			Player.Click("AddIconBtns/BtnSubmit");
+			Assert.Equal(0.01f, delete.transform.localScale.x);
 			Has("Guitexture: texture blank 640x430");
 			HasNot("Icon0");
 			Player.Click("Share/BtnSave");
