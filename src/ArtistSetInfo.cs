@@ -66,6 +66,8 @@ public class ArtistSetInfo : MonoBehaviour {
 
 	private void SetInfo()
 	{		
+		// Cleared before parsing, so a reply that fails to parse still frees the screen's input.
+		_ArtistMain2.bol_loading = false;
 		JsonData[] Json		= JsonFx.Json.JsonReader.Deserialize<JsonData[]>(strJson);
 		
 		foreach(JsonData data in Json)
@@ -102,10 +104,6 @@ public class ArtistSetInfo : MonoBehaviour {
 			
 			
 		}
-		
-		// Cleared after parsing; if deserialization throws, loading is never cleared and input
-		// stays blocked.
-		_ArtistMain2.bol_loading = false;
 	}
 	
 	public class JsonData

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Enables drag rotation while the button is held. OnClick fires on release after a press, which
-/// ends it.
+/// Enables drag rotation while the button is held; the release ends it, with or without a click.
 /// </summary>
 public class Artist_BtnCan360 : MonoBehaviour {
 	
@@ -17,9 +16,9 @@ public class Artist_BtnCan360 : MonoBehaviour {
 	
 	}
 	
-	void OnPress()
+	void OnPress(bool isPressed)
 	{
-		spr_Artist_People360.bol_open = true;
+		spr_Artist_People360.bol_open = isPressed;
 	}
 	
 	void OnClick()

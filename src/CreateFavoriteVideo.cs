@@ -125,23 +125,23 @@ public class CreateFavoriteVideo : MonoBehaviour {
             SFavorite._ItemSubType = rewData.type2;
 			
 			Bg.Replace(rewData.playbill);
-            // If playtime cannot be parsed, the title line is skipped and Info keeps the prefab
-            // text for the next appends.
+            // If playtime cannot be parsed, the title stands alone on its line.
             try
             {
                 _Date = System.Convert.ToDateTime(rewData.playtime);
                 Info.text = rewData.title + "\n首播時間:" + _Date.ToString("yyyy-MM-dd") + "\n";
             }
             catch (System.Exception)
-            {}
+            {
+                Info.text = rewData.title + "\n";
+            }
             
 			Love.normalSprite="btn_tvfavP";
 			Love.pressedSprite="btn_tvfav";
 			Love.disabledSprite="btn_tvfavP";
 			
-			// Empty strings skip optional lines; a missing field (null) is not equal to
-			// string.Empty and still adds its line.
-			if(rewData.channel!=string.Empty)
+			// Empty or missing (null) fields skip optional lines.
+			if(!string.IsNullOrEmpty(rewData.channel))
 			{
 				Info.text+=strchannel+"\n"+rewData.channel+"\n";
 			}
@@ -149,29 +149,29 @@ public class CreateFavoriteVideo : MonoBehaviour {
             // The type and director lines are always written, even when their values are empty.
             Info.text += "類型:" + rewData.types + "\n" + strdirector + rewData.director + "\n";
 			
-			if(rewData.writer!=string.Empty)
+			if(!string.IsNullOrEmpty(rewData.writer))
 			{
 				Info.text+="編劇:"+rewData.writer+"\n";
 			}
 
-			if(rewData.host!=string.Empty)
+			if(!string.IsNullOrEmpty(rewData.host))
 			{
 				Info.text+="主持人:"+rewData.host+"\n";
 			}
 
             Info.text += strmainactor + rewData.mainactor + "\n";
 
-			if(rewData.publish!=string.Empty)
+			if(!string.IsNullOrEmpty(rewData.publish))
 			{
 				Info.text+="出品公司:"+rewData.publish+"\n";
 			}
 			
-			if(rewData.producer!=string.Empty)
+			if(!string.IsNullOrEmpty(rewData.producer))
 			{
 				Info.text+="製作公司:"+rewData.producer+"\n";
 			}
 
-			if(rewData.sponsor!=string.Empty)
+			if(!string.IsNullOrEmpty(rewData.sponsor))
 			{
 				Info.text+="冠名:"+rewData.sponsor;
 			}

@@ -189,8 +189,7 @@ public class CreateVideo2Info : MonoBehaviour {
             }
 
 
-            // A playtime that does not parse skips this line, leaving _Lab1 as it was and the
-            // later lines appending to it.
+            // A playtime that does not parse leaves the title alone on this line.
             try
             {
                 DateTime date = Convert.ToDateTime(d.playtime);
@@ -198,20 +197,19 @@ public class CreateVideo2Info : MonoBehaviour {
             }
             catch (Exception)
             {
-             
+                _Lab1.text = d.title + "\n";
             }
 
 
-            // Optional fields are compared with the empty string only; a null field passes the
-            // check and appends its caption with no value.
-            if (d.channel != string.Empty)  _Lab1.text += strchannel + "\n" + d.channel + "\n";
+            // Optional fields that are missing (null) or empty add no line.
+            if (!string.IsNullOrEmpty(d.channel))  _Lab1.text += strchannel + "\n" + d.channel + "\n";
             _Lab1.text += "类型:" + d.types + "\n" + strdirector + d.director + "\n";
-            if (d.writer != string.Empty)  _Lab1.text += "编剧:" + d.writer + "\n"; 
-            if (d.host != string.Empty) _Lab1.text += "主持人:" + d.host + "\n"; 
+            if (!string.IsNullOrEmpty(d.writer))  _Lab1.text += "编剧:" + d.writer + "\n"; 
+            if (!string.IsNullOrEmpty(d.host)) _Lab1.text += "主持人:" + d.host + "\n"; 
             _Lab1.text += strmainactor + d.mainactor + "\n";      
-            if (d.publish != string.Empty)  _Lab1.text += "出品公司:" + d.publish + "\n"; 
-            if (d.producer != string.Empty)  _Lab1.text += "制作公司:" + d.producer + "\n"; 
-            if (d.sponsor != string.Empty) _Lab1.text += "冠名:" + d.sponsor;
+            if (!string.IsNullOrEmpty(d.publish))  _Lab1.text += "出品公司:" + d.publish + "\n"; 
+            if (!string.IsNullOrEmpty(d.producer))  _Lab1.text += "制作公司:" + d.producer + "\n"; 
+            if (!string.IsNullOrEmpty(d.sponsor)) _Lab1.text += "冠名:" + d.sponsor;
         }
 
         _VideoMain.bol_loading = false;

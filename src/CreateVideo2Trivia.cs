@@ -40,9 +40,7 @@ public class CreateVideo2Trivia : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // The centred picture's name is parsed as an index into the captions, so picid must be a
-        // number from 0 to 9, and a caption is only present at indexes 1 to 10 as filled by
-        // SetInfo below.
+        // The centred picture's name is its position, which SetInfo also uses to store its caption.
         if (_UICenterOnChild.centeredObject)
         _LabContent.text = strPicContent[Int32.Parse(_UICenterOnChild.centeredObject.name)];
     }
@@ -55,7 +53,7 @@ public class CreateVideo2Trivia : MonoBehaviour {
         _LittlePic4.mainTexture = null;
         _LittlePic5.mainTexture = null;
 
-        // Holds ten captions; an eleventh still would overflow in SetInfo.
+        // SetInfo sizes it again to the stills that arrive.
         strPicContent = new string[10];
         _LabContent.text = string.Empty;
         
@@ -122,22 +120,23 @@ public class CreateVideo2Trivia : MonoBehaviour {
         WebImage _webimageSmallPic;
 
         JsonData[] JD = JsonReader.Deserialize<JsonData[]>(strJson);
+        strPicContent = new string[JD.Length + 1];
 
         foreach (JsonData d in JD)
         {
             GameObject obj = Instantiate(Resources.Load("VideoTriviaPic")) as GameObject;
-            obj.name = d.picid;
+            obj.name = i + string.Empty;
             obj.transform.parent = _Grid.transform;
 
             _webimage = GameObject.Find("Trivia/Scroll View(Pic)/Grid/" + obj.name).GetComponent<WebImage>();
-            // Thumbnail slots are named 1, 2, … in the scene, so a sixth still has no slot and
-            // Find returns null.
-            _webimageSmallPic = GameObject.Find("Trivia/Scroll View(SmallPic)/Grid/" + i).GetComponent<WebImage>();
+            // Thumbnail slots are named 1 to 5 in the scene, so a sixth still gets no thumbnail.
+            if (i <= 5)
+            {
+                _webimageSmallPic = GameObject.Find("Trivia/Scroll View(SmallPic)/Grid/" + i).GetComponent<WebImage>();
+                _webimageSmallPic.Replace(d.pics);
+            }
 
             _webimage.Replace(d.pic);
-            _webimageSmallPic.Replace(d.pics);
-            // Captions are stored by position i while Update reads them by picid, so the two line
-            // up only when picid equals the position.
             strPicContent[i] = d.caption;
             ShareLabel.text = d.share;
             _Grid.transform.localPosition = new Vector3(0, _panelScrollViewPic.baseClipRegion.y, 0);

@@ -158,6 +158,7 @@ public class CreateVideoList : MonoBehaviour {
             }
             catch (Exception)
             {
+                _LabTitle.text = d.title + "\n";
             }
 
             switch (d.favorite)
@@ -174,14 +175,14 @@ public class CreateVideoList : MonoBehaviour {
                     break;
             }
 
-            if (d.channel != string.Empty) _LabTitle.text += strchannel + "\n" + d.channel + "\n";
+            if (!string.IsNullOrEmpty(d.channel)) _LabTitle.text += strchannel + "\n" + d.channel + "\n";
             _LabTitle.text += "类型:" + d.types + "\n" + strdirector + d.director + "\n";
-            if (d.writer != string.Empty) _LabTitle.text += "编剧:" + d.writer + "\n";
-            if (d.host != string.Empty) _LabTitle.text += "主持人:" + d.host + "\n";
+            if (!string.IsNullOrEmpty(d.writer)) _LabTitle.text += "编剧:" + d.writer + "\n";
+            if (!string.IsNullOrEmpty(d.host)) _LabTitle.text += "主持人:" + d.host + "\n";
             _LabTitle.text += strmainactor + d.mainactor + "\n";
-            if (d.publish != string.Empty) _LabTitle.text += "出品公司:" + d.publish + "\n";
-            if (d.producer != string.Empty) _LabTitle.text += "制作公司:" + d.producer + "\n";
-            if (d.sponsor != string.Empty) _LabTitle.text += "冠名:" + d.sponsor;
+            if (!string.IsNullOrEmpty(d.publish)) _LabTitle.text += "出品公司:" + d.publish + "\n";
+            if (!string.IsNullOrEmpty(d.producer)) _LabTitle.text += "制作公司:" + d.producer + "\n";
+            if (!string.IsNullOrEmpty(d.sponsor)) _LabTitle.text += "冠名:" + d.sponsor;
      
             EventDelegate.Add(_videoListBtn.onClick, _VideoMain.BtnGoVideo2);
             EventDelegate.Add(_loveBtn.onClick, _VideoMain.BtnLove);

@@ -298,7 +298,7 @@ namespace UnityEngine
 			return input != null;
 		}
 
-		/// <summary>A finger pressed on the object and dragged from x1 to x2, one move each 10 pixels.</summary>
+		/// <summary>A finger pressed on the object, dragged from x1 to x2, one move each 10 pixels, and released.</summary>
 		public static bool Drag(string path, float x1, float x2)
 		{
 			GameObject go = Target(path);
@@ -310,6 +310,7 @@ namespace UnityEngine
 				int steps = Math.Max(1, (int)(Math.Abs(x2 - x1) / 10));
 				for (int i = 1; i <= steps; i++) FingerGestures.Move(new Vector2(x1 + (x2 - x1) * i / steps, y), new Vector2((x2 - x1) / steps, 0));
 				FingerGestures.Up(new Vector2(x2, y));
+				SendAll(go, "OnPress", false);
 			}
 			RunUntilIdle();
 			return go != null;
