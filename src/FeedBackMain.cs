@@ -53,8 +53,7 @@ public class FeedBackMain : MonoBehaviour {
 			FeedBack json = JsonFx.Json.JsonReader.Deserialize<FeedBack>(w.text);
 			if(json.rm == "1") {
 				ShowMessageBox("发布成功");
-				LabPostTitle.value = string.Empty;
-				LabPostContent.value = string.Empty;
+				BtnRetyoe();
 			} else
 				ShowMessageBox("发布失败");
 		}else {
