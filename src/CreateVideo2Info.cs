@@ -193,7 +193,7 @@ public class CreateVideo2Info : MonoBehaviour {
             try
             {
                 DateTime date = Convert.ToDateTime(d.playtime);
-                _Lab1.text = d.title + "\n首播时间:" + date.ToString("yyyy-MM-dd") + "\n"; ;
+                _Lab1.text = d.title + "\n首播时间:" + date.ToString("yyyy-MM-dd") + "\n";
             }
             catch (Exception)
             {

@@ -154,7 +154,7 @@ public class CreateVideoList : MonoBehaviour {
             try
             {
                 DateTime date = Convert.ToDateTime(d.playtime);
-                _LabTitle.text = d.title + "\n首播时间:" + date.ToString("yyyy-MM-dd") + "\n"; ;
+                _LabTitle.text = d.title + "\n首播时间:" + date.ToString("yyyy-MM-dd") + "\n";
             }
             catch (Exception)
             {
