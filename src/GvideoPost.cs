@@ -24,8 +24,8 @@ public class GvideoPost : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 		}else if (Application.platform == RuntimePlatform.Android) {	
 			
-			EtceteraAndroidManager.albumChooserSucceededEvent += textureLoadedb;
-			EtceteraAndroidManager.photoChooserSucceededEvent += textureLoadedb;
+			EtceteraAndroidManager.albumChooserSucceededEvent += textureLoaded;
+			EtceteraAndroidManager.photoChooserSucceededEvent += textureLoaded;
 		}
 	}
 	
@@ -35,8 +35,8 @@ public class GvideoPost : MonoBehaviour {
 	}
 	
 	void OnDestroy () {
-		EtceteraAndroidManager.albumChooserSucceededEvent -= textureLoadedb;
-		EtceteraAndroidManager.photoChooserSucceededEvent -= textureLoadedb;
+		EtceteraAndroidManager.albumChooserSucceededEvent -= textureLoaded;
+		EtceteraAndroidManager.photoChooserSucceededEvent -= textureLoaded;
 	}
 	
 	public void Post(){
@@ -113,7 +113,7 @@ public class GvideoPost : MonoBehaviour {
 		
 	}
 	
-	private void imagePickerChoseImagea(string imagePath)
+	private void imagePickerChoseImage(string imagePath)
 	{
 		this.imagePath = imagePath;
 		print(imagePath);
@@ -128,13 +128,13 @@ public class GvideoPost : MonoBehaviour {
 		LoadPhoto();
 	}
 	
-	public void textureLoadeda( Texture2D texture )
+	public void textureLoaded( Texture2D texture )
 	{
 		Image.mainTexture = texture;
 		m_Texture = texture;
 	}
 	
-	public void textureLoadedb( string imagePath, Texture2D texture )
+	public void textureLoaded( string imagePath, Texture2D texture )
 	{
 		this.imagePath = imagePath;
 		print(imagePath);
@@ -142,7 +142,7 @@ public class GvideoPost : MonoBehaviour {
 		m_Texture = texture;
 	}
 	
-	public  void textureLoadFaileda( string error )
+	public  void textureLoadFailed( string error )
 	{
 		string[] buttons = {"OK"};
 		
