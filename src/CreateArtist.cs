@@ -77,7 +77,7 @@ public class CreateArtist : MonoBehaviour {
 		JsonData[] jd = JsonReader.Deserialize<JsonData[]>(strJson);
         WebImage Pic;
         UILabel Name, Info;
-        UIButton Bunun, Love;
+        UIButton Button, Love;
 		
 		foreach (JsonData rewData in jd)
         {
@@ -90,7 +90,7 @@ public class CreateArtist : MonoBehaviour {
 			Pic=GameObject.Find("Artist/Scroll View/Grid/"+objItem.name+"/Pic").GetComponent<WebImage>();
 			Name=GameObject.Find("Artist/Scroll View/Grid/"+objItem.name+"/Name").GetComponent<UILabel>();
 			Info=GameObject.Find("Artist/Scroll View/Grid/"+objItem.name+"/Info").GetComponent<UILabel>();
-			Bunun=GameObject.Find("Artist/Scroll View/Grid/"+objItem.name).GetComponent<UIButton>();
+			Button=GameObject.Find("Artist/Scroll View/Grid/"+objItem.name).GetComponent<UIButton>();
 			Love=GameObject.Find("Artist/Scroll View/Grid/"+objItem.name+"/love").GetComponent<UIButton>();
 			
 			// Any favorite value other than "0" or "1" leaves the prefab's sprites untouched.
@@ -113,7 +113,7 @@ public class CreateArtist : MonoBehaviour {
             Info.text = " " + rewData.aename + "\n";
             Info.text += "" + rewData.star + "";
 			
-			EventDelegate.Add (Bunun.onClick, _ArtistMain.BtnChooseArtist);
+			EventDelegate.Add (Button.onClick, _ArtistMain.BtnChooseArtist);
 			EventDelegate.Add (Love.onClick, _ArtistMain.JoinLove);
 			
 			objItem.transform.localScale = new Vector3 (1f, 1f, 1f);

@@ -75,7 +75,7 @@ public class CreateCharityList : MonoBehaviour {
 		JsonData[] jd = JsonReader.Deserialize<JsonData[]>(strJson);
         WebImage Bg;
         UILabel Title, Info;
-        UIButton Bunun;
+        UIButton Button;
 		
 		foreach (JsonData rewData in jd)
         {
@@ -86,7 +86,7 @@ public class CreateCharityList : MonoBehaviour {
 			Bg   =GameObject.Find("Charity_Donation/Scroll View/Grid/"+objItem.name+"/Bg").GetComponent<WebImage>();
 			Title=GameObject.Find("Charity_Donation/Scroll View/Grid/"+objItem.name+"/Title").GetComponent<UILabel>();
 			Info =GameObject.Find("Charity_Donation/Scroll View/Grid/"+objItem.name+"/Info").GetComponent<UILabel>();
-			Bunun=GameObject.Find("Charity_Donation/Scroll View/Grid/"+objItem.name).GetComponent<UIButton>();
+			Button=GameObject.Find("Charity_Donation/Scroll View/Grid/"+objItem.name).GetComponent<UIButton>();
 
             Bg.Replace(rewData.danpics);
             // Title holds dantitle, a blank line, then dancontents; Info gets dancontent.
@@ -94,7 +94,7 @@ public class CreateCharityList : MonoBehaviour {
             Title.text += rewData.dancontents;
             Info.text = rewData.dancontent;
 			
-            EventDelegate.Add(Bunun.onClick, _Charity.BtnDonationInfo);
+            EventDelegate.Add(Button.onClick, _Charity.BtnDonationInfo);
 			
 			objItem.transform.localScale = new Vector3 (1f, 1f, 1f);
 			// Rows from the fifth on (intNum above 3) start hidden.

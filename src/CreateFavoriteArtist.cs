@@ -65,7 +65,7 @@ public class CreateFavoriteArtist : MonoBehaviour {
 	{
         WebImage Pic;
         UILabel Name, Info;
-        UIButton Bunun, Love;
+        UIButton Button, Love;
         SetFavorite SFavorite;
         int intNum = 0;
 
@@ -85,7 +85,7 @@ public class CreateFavoriteArtist : MonoBehaviour {
 			Pic   =GameObject.Find("MyFavorite/Scroll View/ArtistGrid/"+objItem.name+"/Pic").GetComponent<WebImage>();
 			Name  =GameObject.Find("MyFavorite/Scroll View/ArtistGrid/"+objItem.name+"/Name").GetComponent<UILabel>();
 			Info  =GameObject.Find("MyFavorite/Scroll View/ArtistGrid/"+objItem.name+"/Info").GetComponent<UILabel>();
-			Bunun =GameObject.Find("MyFavorite/Scroll View/ArtistGrid/"+objItem.name).GetComponent<UIButton>();
+			Button=GameObject.Find("MyFavorite/Scroll View/ArtistGrid/"+objItem.name).GetComponent<UIButton>();
 			Love  =GameObject.Find("MyFavorite/Scroll View/ArtistGrid/"+objItem.name+"/love").GetComponent<UIButton>();
 			// SetFavorite sits on the same "love" object as the button and keeps the artist's
 			// class pair for the cancel action.
@@ -105,7 +105,7 @@ public class CreateFavoriteArtist : MonoBehaviour {
             Info.text = "生日：" + rewData.abirthd + "\n";
             Info.text += "籍貫：" + rewData.abirthp;
 			
-			EventDelegate.Add (Bunun.onClick, _FavoriteMain.BtnGoArtist);
+			EventDelegate.Add (Button.onClick, _FavoriteMain.BtnGoArtist);
 			EventDelegate.Add (Love.onClick, _FavoriteMain.CancelLove);
 			
 			objItem.transform.localScale = new Vector3 (1f, 1f, 1f);

@@ -98,7 +98,7 @@ public class CreateFavoriteVideo : MonoBehaviour {
 	{
         WebImage Bg;
         UILabel Info;
-        UIButton Bunun, Love;
+        UIButton Button, Love;
         SetFavorite SFavorite;
         int intNum = 0;
 
@@ -117,7 +117,7 @@ public class CreateFavoriteVideo : MonoBehaviour {
 			
 			Bg  =GameObject.Find("MyFavorite/Scroll View/VideoGrid/"+objItem.name+"/Bg").GetComponent<WebImage>();
 			Info=GameObject.Find("MyFavorite/Scroll View/VideoGrid/"+objItem.name+"/Info").GetComponent<UILabel>();
-			Bunun=GameObject.Find("MyFavorite/Scroll View/VideoGrid/"+objItem.name).GetComponent<UIButton>();
+			Button=GameObject.Find("MyFavorite/Scroll View/VideoGrid/"+objItem.name).GetComponent<UIButton>();
 			Love =GameObject.Find("MyFavorite/Scroll View/VideoGrid/"+objItem.name+"/love").GetComponent<UIButton>();
             SFavorite = GameObject.Find("MyFavorite/Scroll View/VideoGrid/" + objItem.name + "/love").GetComponent<SetFavorite>();
 
@@ -176,7 +176,7 @@ public class CreateFavoriteVideo : MonoBehaviour {
 				Info.text+="冠名:"+rewData.sponsor;
 			}
 			
-            EventDelegate.Add (Bunun.onClick, _FavoriteMain.BtnGoVideo);
+            EventDelegate.Add (Button.onClick, _FavoriteMain.BtnGoVideo);
 			EventDelegate.Add (Love.onClick, _FavoriteMain.CancelLove);
 			
 			objItem.transform.localScale = new Vector3 (1f, 1f, 1f);

@@ -74,7 +74,7 @@ public class CreateGvideoList : MonoBehaviour {
 		JsonData[] jd = JsonReader.Deserialize<JsonData[]>(strJson);
         WebImage Bg;
         UILabel Title,Info;
-        UIButton Bunun;
+        UIButton Button;
 		
 		foreach (JsonData rewData in jd)
         {
@@ -85,14 +85,14 @@ public class CreateGvideoList : MonoBehaviour {
 			Bg   =GameObject.Find("Gvideo/Scroll View/Grid/"+objItem.name+"/Bg").GetComponent<WebImage>();
 			Title=GameObject.Find("Gvideo/Scroll View/Grid/"+objItem.name+"/Title").GetComponent<UILabel>();
 			Info =GameObject.Find("Gvideo/Scroll View/Grid/"+objItem.name+"/Info").GetComponent<UILabel>();
-			Bunun=GameObject.Find("Gvideo/Scroll View/Grid/"+objItem.name).GetComponent<UIButton>();
+			Button=GameObject.Find("Gvideo/Scroll View/Grid/"+objItem.name).GetComponent<UIButton>();
 			
             Bg.Replace(rewData.playbill);
             // Title shows contents and Info shows content; the title field is not used.
             Title.text = rewData.contents;
             Info.text = rewData.content;
 			
-            EventDelegate.Add(Bunun.onClick, _GvideoMain.BtnGvideoInfo);
+            EventDelegate.Add(Button.onClick, _GvideoMain.BtnGvideoInfo);
 			
 			objItem.transform.localScale = new Vector3 (1f, 1f, 1f);
 			// Only four rows stay active at first; the wrap content shows the rest while
