@@ -60,9 +60,7 @@ public class Artist_People360 : MonoBehaviour {
     /// </summary>
     void OnFingerDragMove(int fingerIndex, Vector2 fingerPos, Vector2 delta)
     {
-		float f_Value = f_BeginX;
-		
-		float f_Move = f_Value - fingerPos.x;
+		float f_Move = f_BeginX - fingerPos.x;
 		
 		if(f_Move < 0) // --->
 		{

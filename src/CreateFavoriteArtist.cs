@@ -73,8 +73,6 @@ public class CreateFavoriteArtist : MonoBehaviour {
         // ArtistGrid.
         _Grid = GameObject.Find("MyFavorite/Scroll View/ArtistGrid");
 
-        System.DateTime _Date;
-        
         JsonData[] jd = JsonReader.Deserialize<JsonData[]>(strJson);
 		foreach (JsonData rewData in jd)
 		{

@@ -99,8 +99,6 @@ public class GvideoPost : MonoBehaviour {
 	{
 		if(imagePath == null)
 		{
-			string[] buttons = {"OK"};
-			
 			if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			}
 			
@@ -144,8 +142,6 @@ public class GvideoPost : MonoBehaviour {
 	
 	public  void textureLoadFailed( string error )
 	{
-		string[] buttons = {"OK"};
-		
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			Debug.Log("textureLoadFailed: " + error);
 		}

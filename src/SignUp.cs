@@ -36,9 +36,7 @@ public class SignUp : MonoBehaviour {
 	{
 		if (UIInput.current != null) 
 		{
-			string str = UIInput.current.value;
-			string restr = Regex.Replace (str, @"[\W_]+", ""); 
-			UIInput.current.value = restr;
+			UIInput.current.value = Regex.Replace (UIInput.current.value, @"[\W_]+", "");
 		}
 	}
 

@@ -191,13 +191,12 @@ public class TakePicMain : MonoBehaviour {
     public string PicName() {
         // Names resolve to the second, so two saves within one second share a path and the later
         // overwrites.
-        string name = string.Format("Pic_{0}", System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"));
-        return name;
+        return string.Format("Pic_{0}", System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"));
     }
     public void SavePic() {
         string fullName = saveScreenshotToSDCard();
         if (Application.platform == RuntimePlatform.Android) {
-            bool result = EtceteraAndroid.saveImageToGallery(fullName, PicName());
+            EtceteraAndroid.saveImageToGallery(fullName, PicName());
         }
         ReShoot();
     }
